@@ -43,6 +43,7 @@ public class MovementManager : MonoBehaviour
 
         if (restart)
         {
+            Application.LoadLevel(Application.loadedLevel);
         }
 	}
 

@@ -64,6 +64,15 @@ public class GameTests
 	}
 
 	[Fact]
+	public void BearersOutOfStepRestart()
+	{
+		Graveyard("L1", "R1");
+		Assert.Equal(2, Manager.p1steps);
+		Example.Run("L1");
+		Assert.Equal(0, Manager.p1steps);
+	}
+
+	[Fact]
 	public void CasketAndCameraFollowTheBearers()
 	{
 		Graveyard("L1", "");
