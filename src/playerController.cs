@@ -25,12 +25,21 @@ public class playerController : MonoBehaviour
     
     private bool start;
     private bool ragdolled;
+    // Button-down events last one frame, so Update keeps them until a physics step takes them.
+    private bool leftDown;
+    private bool rightDown;
 
     // Use this for initialization
     void Start ()
     {
         start = false;
 	}
+
+    void Update ()
+    {
+        leftDown |= Input.GetButtonDown(leftTrigger);
+        rightDown |= Input.GetButtonDown(rightTrigger);
+    }
 	
 	// Update is called once per frame
 	void FixedUpdate ()
@@ -47,9 +56,11 @@ public class playerController : MonoBehaviour
 
         if (!ragdolled)
         {
+            bool left = leftDown, right = rightDown;
+            leftDown = rightDown = false;
 
             // Left is checked first, so if both buttons go down together only left counts.
-            if (Input.GetButtonDown(leftTrigger))
+            if (left)
             {
                 // A repeat press on the same side is ignored, so steps must alternate left and
                 // right.
@@ -68,7 +79,7 @@ public class playerController : MonoBehaviour
 
                 Tilt(Side.Left, tiltSpeed);
             }
-            else if (Input.GetButtonDown(rightTrigger))
+            else if (right)
             {
                 if (lastSide == Side.Right)
                 {

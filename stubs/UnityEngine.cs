@@ -143,6 +143,8 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public const float fixedDeltaTime = 0.02f;
+		// Physics steps a frame: 0 when the frame rate outruns the physics rate.
+		public static int fixedSteps = 1;
 		public static List<string> scenes;
 		public static Action<string> buildScene;
 		public static List<GameObject> objects = new List<GameObject>();
@@ -159,17 +161,20 @@ namespace UnityEngine
 				b.Call(method, null);
 		}
 
-		// One frame with these buttons held: Start, FixedUpdate, physics, Update, timers, then a pending load.
+		// One frame with these buttons held: Start, fixedSteps of FixedUpdate and physics, Update, timers, then a pending load.
 		public static void Frame(params string[] buttons)
 		{
 			Input.down = new HashSet<string>(buttons.Except(Input.held));
 			Input.held = new HashSet<string>(buttons);
 			Each("Start", started.Add);
-			Each("FixedUpdate");
-			foreach (var body in objects.Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null))
-				body.transform.position = body.transform.position + body.velocity * fixedDeltaTime;
+			for (int n = 0; n < fixedSteps; n++)
+			{
+				Each("FixedUpdate");
+				foreach (var body in objects.Select(o => o.GetComponent<Rigidbody>()).Where(r => r != null))
+					body.transform.position = body.transform.position + body.velocity * fixedDeltaTime;
+			}
 			Each("Update");
-			frame++;
+			frame += fixedSteps;
 			foreach (var t in timers.Where(t => t.at <= frame).ToList())
 			{
 				timers.Remove(t);

@@ -32,7 +32,10 @@ public class GameTests
 		player.rightTrigger = "R1";
 		player.playerNo = 1;
 		player.moveManager = manager;
+		Engine.fixedSteps = 0;
 		Engine.Frame("L1");
+		Engine.fixedSteps = 1;
+		Engine.Frame();
 		Assert.Equal(1, manager.p1steps);
 	}
 
@@ -52,7 +55,7 @@ public class GameTests
 	[Fact]
 	public void BearersStepInTurn()
 	{
-		Graveyard("L1", "R1", "", "R1", "L2 R2");
+		Graveyard("L1", "R1", "", "R1", "L2 R2", "");
 		Assert.Equal(2, Manager.p1steps);
 		Assert.Equal(1, Manager.p2steps);
 		Assert.Equal(Side.Left, Get<playerController>("bearer2").lastSide);
@@ -66,16 +69,17 @@ public class GameTests
 	[Fact]
 	public void BearersOutOfStepRestart()
 	{
-		Graveyard("L1", "R1");
+		Graveyard("L1", "R1", "");
 		Assert.Equal(2, Manager.p1steps);
 		Example.Run("L1");
+		Example.Run("");
 		Assert.Equal(0, Manager.p1steps);
 	}
 
 	[Fact]
 	public void CasketAndCameraFollowTheBearers()
 	{
-		Graveyard("L1", "");
+		Graveyard("L1", "", "");
 		var casket = Get<Rigidbody>("casket");
 		Assert.Equal(1.52f / 2, casket.velocity.z, 4);
 		Assert.Equal(0.016f, casket.transform.position.z, 4);
@@ -87,7 +91,7 @@ public class GameTests
 	[Fact]
 	public void RaggedBearerIgnoresButtons()
 	{
-		Graveyard("", "send bearer3 ragMe", "L3");
+		Graveyard("", "send bearer3 ragMe", "L3", "");
 		Assert.Equal(0, Manager.p3steps);
 		Assert.Same(GameObject.Find("bearer3").transform, GameObject.Find("ragdoll(Clone)").transform.parent);
 		Assert.NotNull(GameObject.Find("model3"));
