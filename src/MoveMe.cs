@@ -18,7 +18,6 @@ public class MoveMe : MonoBehaviour
 	{
 		// Averages the two bearers' horizontal velocities. y is forced to zero each frame, so this
 		// body never falls.
-		Vector3 newPos = new Vector3((p1.velocity.x + p2.velocity.x) / 2, 0f, (((p1.velocity.z + p2.velocity.z) / 2)));
-		rigidBody.velocity = newPos;
+		rigidBody.velocity = new Vector3((p1.velocity.x + p2.velocity.x) / 2, 0f, (p1.velocity.z + p2.velocity.z) / 2);
 	}
 }
