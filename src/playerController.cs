@@ -41,7 +41,7 @@ public class playerController : MonoBehaviour
         rightDown |= Input.GetButtonDown(rightTrigger);
     }
 	
-	// Update is called once per frame
+	// Called once per physics step
 	void FixedUpdate ()
     {
         if (!start)
